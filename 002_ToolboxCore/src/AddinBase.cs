@@ -7,7 +7,6 @@ using System.Reflection;
 using System.Security.Permissions;
 using EA;
 using Toolbox.Core.BaseGUI;
-using Toolbox.Core.Enums;
 using Toolbox.Core.Events;
 using Toolbox.Core.Interfaces;
 using Toolbox.Core.Logic;

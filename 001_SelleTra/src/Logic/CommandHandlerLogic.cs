@@ -45,6 +45,7 @@ namespace SelleTra.Logic
             Toolbox.AddIn.ActiveRepositoryChanged += OnActiveRepositoryChanged;
 
             RegisterCommandHandlers();
+            RegisterDiagramExplanations();
         }
         #endregion
         
@@ -223,6 +224,18 @@ namespace SelleTra.Logic
            _commandHandlers.Add(Properties.Resources.MenuAddinSettings,
                new CommandItem(OnAddinSettings, () => true, IsAlpha));
        }
+
+        /// <summary>
+        /// The Step-Through chapter shown when a layer diagram of that MetaType is opened.
+        /// </summary>
+        private void RegisterDiagramExplanations()
+        {
+            _diagCreateMsg.Add(TORDEVIADiagramStereotypes.DiagBusinessLayer, Resources.StepThrough_GenDiagBusinessLayer);
+            _diagCreateMsg.Add(TORDEVIADiagramStereotypes.DiagFunctionLayer, Resources.StepThrough_GenDiagFunctionLayer);
+            _diagCreateMsg.Add(TORDEVIADiagramStereotypes.DiagInformationLayer, Resources.StepThrough_GenDiagInformationLayer);
+            _diagCreateMsg.Add(TORDEVIADiagramStereotypes.DiagCommunicationLayer, Resources.StepThrough_GenDiagCommunicationLayer);
+            _diagCreateMsg.Add(TORDEVIADiagramStereotypes.DiagComponentLayer, Resources.StepThrough_GenDiagComponentLayer);
+        }
 
         private void OnHideForeignRelationships(string parameter)
         {

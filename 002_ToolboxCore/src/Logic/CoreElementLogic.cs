@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text.RegularExpressions;
 using Toolbox.Core.Helpers;
-using Toolbox.Core.Logic.Cache;
 using Toolbox.Core.Model;
 
 namespace Toolbox.Core.Logic

@@ -5,7 +5,6 @@ using System.Windows.Media;
 
 using EA;
 using Toolbox.Core.Helpers;
-using Toolbox.Core.UI.ViewModel;
 
 namespace Toolbox.Core.Model
 {

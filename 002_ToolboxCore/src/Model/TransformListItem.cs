@@ -8,7 +8,6 @@ using System.Linq;
 using EA;
 
 using Toolbox.Core.Model;
-using Toolbox.Core.Enums;
 using Toolbox.Core.Helpers;
 
 namespace Toolbox.Core.Model

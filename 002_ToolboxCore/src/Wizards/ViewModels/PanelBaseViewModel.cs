@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 using Toolbox.Core.BaseGUI;
-using Toolbox.Core.Enums;
 using Toolbox.Core.Helpers;
 using Toolbox.Core.Interfaces;
 
