@@ -4,6 +4,7 @@
 // the actions named on the command line.
 using System;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using EA;
 
@@ -60,10 +61,9 @@ namespace EaHost
                     Console.WriteLine("  " + item + (isEnabled ? "" : " (disabled)"));
                 }
 
-                foreach (var action in args)
+                foreach (var action in args.Skip(2))
                 {
-                    var separator = action.IndexOf(':');
-                    if (separator < 0 || Array.IndexOf(args, action) < 2) continue;
+                    var separator = Math.Max(action.IndexOf(':'), 0);
                     var value = action.Substring(separator + 1);
                     switch (action.Substring(0, separator))
                     {

@@ -231,7 +231,15 @@ namespace EA
             }).FirstOrDefault(t =>
                 t.GetCustomAttributesData().Any(a => a.AttributeType.Name == "ProgIdAttribute" && Equals(a.ConstructorArguments[0].Value, classId))
                 || t.FullName + "." + t.Assembly.GetName().Version == classId);
-            return type == null ? null : Activator.CreateInstance(type);
+            try
+            {
+                return type == null ? null : Activator.CreateInstance(type);
+            }
+            catch (TargetInvocationException)
+            {
+                // as EA does, a control that fails to start is not added
+                return null;
+            }
         }
 
         public object AddWindow(string title, string classId)

@@ -61,6 +61,7 @@ namespace Toolbox.Tests
                 Assert.Equal(package.PackageID, CoreElementLogic.FindOrCreatePackage(model.Repository, 1, "Function Viewpoint", "Functions", CrawlStrategy.CurrentPackage).PackageID);
                 var diagram = CoreElementLogic.FindOrCreateDiagram(package, "Logical", "MDG=TORDEVIA");
                 Assert.Equal("Functions-Logical", diagram.Name);
+                Assert.Equal(new[] { diagram.DiagramID }, CoreElementLogic.ExtractDiagramsByType(model.Repository, "Logical", model.Repository.GetPackageByID(package.PackageID)).Select(d => d.DiagramID));
                 CoreElementLogic.CreateAndConnectElements(model.Repository, package, sources[0], new List<string> { "F1" }, "Activity", "", "Dependency", "trace", "", diagram);
 
                 var connected = CoreElementLogic.FetchConnectedElementsByType(model.Repository, sources[0], "Activity");
