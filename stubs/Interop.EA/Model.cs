@@ -83,8 +83,7 @@ namespace EA
         public string ElementGUID => Str("ea_guid");
         public string Name { get => Str("Name"); set => Set("Name", value); }
         public string Type { get => Str("Object_Type"); set => Set("Object_Type", value); }
-        /// <summary>The stored stereotype after its last "::"; StereotypeEx and FQStereotype give it whole.</summary>
-        public string Stereotype { get => Str("Stereotype").Split(new[] { "::" }, StringSplitOptions.None).Last(); set => Set("Stereotype", value); }
+        public string Stereotype { get => StereotypeName; set => Set("Stereotype", value); }
         public string StereotypeEx { get => Str("Stereotype"); set => Set("Stereotype", value); }
         public string FQStereotype => Str("Stereotype");
         public int PackageID { get => Int("Package_ID"); set => Set("Package_ID", value); }
@@ -265,7 +264,7 @@ namespace EA
         public int ConnectorID => Id;
         public string ConnectorGUID => Str("ea_guid");
         public string Type { get => Str("Connector_Type"); set => Set("Connector_Type", value); }
-        public string Stereotype { get => Str("Stereotype").Split(new[] { "::" }, StringSplitOptions.None).Last(); set => Set("Stereotype", value); }
+        public string Stereotype { get => StereotypeName; set => Set("Stereotype", value); }
         public string StereotypeEx { get => Str("Stereotype"); set => Set("Stereotype", value); }
         public string FQStereotype => Str("Stereotype");
         public int ClientID { get => Int("Start_Object_ID"); set => Set("Start_Object_ID", value); }

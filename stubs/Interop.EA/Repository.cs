@@ -143,17 +143,19 @@ namespace EA
             return rows;
         }
 
-        /// <summary>Runs a statement and gives the row id of the last insert.</summary>
-        internal int Run(string sql, params object[] args)
+        internal void Run(string sql, params object[] args)
         {
             using (var command = Command(sql, args))
             {
                 command.ExecuteNonQuery();
             }
-            using (var command = Command("SELECT last_insert_rowid()", new object[0]))
-            {
-                return Convert.ToInt32(command.ExecuteScalar());
-            }
+        }
+
+        /// <summary>Runs an insert and gives the new row's id.</summary>
+        internal int Insert(string sql, params object[] args)
+        {
+            Run(sql, args);
+            return Convert.ToInt32(Select("SELECT last_insert_rowid() AS Id")[0]["Id"]);
         }
 
         internal List<T> Load<T>(Func<T> create, string where, params object[] args) where T : RowObject

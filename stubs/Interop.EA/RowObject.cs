@@ -38,6 +38,9 @@ namespace EA
 
         protected void Set(string column, object value) => _columns[column] = value;
 
+        /// <summary>The stored stereotype after its last "::"; StereotypeEx and FQStereotype give it whole.</summary>
+        protected string StereotypeName => Str("Stereotype").Split(new[] { "::" }, StringSplitOptions.None).Last();
+
         protected Collection Children<T>(Func<T> create, string where, Func<string, string, T> addNew) where T : RowObject
         {
             return new Collection(() => Repository.Load(create, where, Id), (name, type) => addNew(name, type));
@@ -52,11 +55,11 @@ namespace EA
             var values = columns.Select(c => _columns[c]).ToArray();
             if (Id == 0)
             {
-                Set(Key, Repository.Run($"INSERT INTO {Table} ({string.Join(", ", columns)}) VALUES ({string.Join(", ", columns.Select((c, i) => "@p" + i))})", values));
+                Set(Key, Repository.Insert($"INSERT INTO {Table} ({string.Join(", ", columns)}) VALUES ({string.Join(", ", columns.Select((c, i) => "@p" + i))})", values));
             }
             else
             {
-                Repository.Run($"UPDATE {Table} SET {string.Join(", ", columns.Select((c, i) => c + " = @p" + i))} WHERE {Key} = {Id}", values);
+                Repository.Run($"UPDATE {Table} SET {string.Join(", ", columns.Select((c, i) => c + " = @p" + i))} WHERE {Key} = @p{columns.Count}", values.Concat(new object[] { Id }).ToArray());
             }
             return true;
         }
