@@ -415,8 +415,9 @@ namespace Toolbox.Core
 
         public void UpdateStepThroughDockable(string dockableConfigPath)
         {
-            // Null until RegisterStepThroughDockable has run; both overloads then do nothing.
-            if (_dockableHost == null)
+            // Without a loaded dockable (not registered yet, or its window failed to load) both
+            // overloads do nothing.
+            if (_dockableHost?.Dockable == null)
             {
                 // Toolbox Stepthrough is not open - do nothing
                 return;
@@ -428,7 +429,7 @@ namespace Toolbox.Core
         
         public void UpdateStepThroughDockable(string dockableConfigPath, List<string> models)
         {
-            if (_dockableHost == null)
+            if (_dockableHost?.Dockable == null)
             {
                 // Toolbox Stepthrough is not open - do nothing
                 return;

@@ -7,6 +7,7 @@ using System.Xml.Linq;
 using Toolbox.Core.Events;
 using Toolbox.Core.Functions.AddinSettings.View;
 using Toolbox.Core.Helpers;
+using Toolbox.Core.Interfaces;
 using Toolbox.Core.Logic;
 using Toolbox.Core.Model;
 using Xunit;
@@ -43,10 +44,14 @@ namespace Toolbox.Tests
             toolbox.Core.ActiveRepositoryChanged += (sender, args) => opened.Add(((ActiveRepositoryChangedEventArgs)args).IsOpen);
             using (var model = new TestModel())
             {
+                // The setting names no technology: the loaded copy is found by the file's own name,
+                // deleted (which ends its activation) and imported again.
+                model.Repository.ImportTechnology(File.ReadAllText(toolbox.MdgTechnologyPath));
+                model.Repository.ActivateTechnology("TORDEVIA Toolbox");
                 toolbox.WithSettings(new Dictionary<string, string>
                 {
                     ["mdgFeatureEnableState"] = "Enabled",
-                    ["modelTech2"] = "name=TORDEVIA Toolbox;enabled=True;mdgPath=TORDEVIA-Toolbox.xml;pathRelativeToAssemblyDirectory=True"
+                    ["modelTech2"] = "enabled=True;mdgPath=TORDEVIA-Toolbox.xml;pathRelativeToAssemblyDirectory=True"
                 }, () =>
                 {
                     toolbox.Core.EA_Connect(model.Repository);
@@ -57,6 +62,7 @@ namespace Toolbox.Tests
                 Assert.Equal(5, rows.Count);
                 Assert.All(rows, row => Assert.StartsWith("TORDEVIA", row.Element("TRX").Value));
                 Assert.True(model.Repository.IsTechnologyLoaded("TORDEVIA Toolbox"));
+                Assert.False(model.Repository.IsTechnologyEnabled("TORDEVIA Toolbox"));
                 Assert.False(model.Repository.IsTechnologyLoaded("Model Tech 1"));
                 toolbox.Core.EA_FileClose(model.Repository);
                 Assert.Equal(new[] { true, true, false }, opened);
@@ -78,6 +84,31 @@ namespace Toolbox.Tests
                 Assert.True(CoreModelLogic.DeleteleMdgTechnology(model.Repository, "TORDEVIA Toolbox"));
                 Assert.False(model.Repository.IsTechnologyLoaded("TORDEVIA Toolbox"));
             }
+        }
+
+        [Fact]
+        public void StepThroughWhoseWindowFailsToLoadIsNotRegisteredAndLaterUpdatesDoNothing()
+        {
+            var toolbox = new TestToolbox();
+            using (var model = new TestModel())
+            {
+                toolbox.Core.EA_Connect(model.Repository);
+                var host = new TestDockableHost();
+                Assert.False(toolbox.Core.RegisterStepThroughDockable(host));
+                Assert.Null(host.Dockable);
+                toolbox.Core.UpdateStepThroughDockable(host.DockableConfigPath);
+                toolbox.Core.UpdateStepThroughDockable(host.DockableConfigPath, new List<string> { "Main,Start" });
+            }
+        }
+
+        private sealed class TestDockableHost : IStepThroughDockableHost
+        {
+            public string DockableTitle => "TORDEVIA-Toolbox";
+            public string DockableConfigPath => new TestToolbox().Shipped("TORDEVIAStepThrough.xml");
+            public IStepThroughDockable Dockable { get; set; }
+            public bool IsItemEnabled(string itemName) => true;
+            public bool IsItemVisible(string itemName) => true;
+            public void ExecuteCommand(string command, string parameter) { }
         }
 
         [Fact]

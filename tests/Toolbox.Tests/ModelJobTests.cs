@@ -56,6 +56,12 @@ namespace Toolbox.Tests
                 var sources = CoreElementLogic.ExtractElementsUsingStrategy(model.Repository, 1, "Requirements Viewpoint", "Requirement", "Functional", CrawlStrategy.CurrentPackage, false);
                 Assert.Equal(new[] { "R1" }, sources.Select(e => e.Name));
                 Assert.Equal(3, CoreElementLogic.ExtractElementsUsingStrategy(model.Repository, 1, "Requirements Viewpoint", "Requirement", "", CrawlStrategy.Repository, false).Count);
+                // Outside a RAMI model the tree strategy climbs to the model root; a level without
+                // a root model gives nothing, and no package to create a model package in.
+                Assert.Equal(new[] { "R1" }, CoreElementLogic.ExtractElementsUsingStrategy(model.Repository, 1, "Requirements Viewpoint", "Requirement", "Functional", CrawlStrategy.CurrentRAMITreeStructure, false).Select(e => e.Name));
+                foreach (var strategy in new[] { CrawlStrategy.CurrentModel, CrawlStrategy.CurrentRAMITreeStructure })
+                    Assert.Empty(CoreElementLogic.ExtractElementsUsingStrategy(model.Repository, 3, "Requirements Viewpoint", "Requirement", "", strategy, false));
+                Assert.Null(CoreElementLogic.FindOrCreateDiagram(CoreElementLogic.FindOrCreatePackage(model.Repository, 3, "Function Viewpoint", "Functions", CrawlStrategy.CurrentPackage), "Logical", ""));
 
                 var package = CoreElementLogic.FindOrCreatePackage(model.Repository, 1, "Function Viewpoint", "Functions", CrawlStrategy.CurrentPackage);
                 Assert.Equal(package.PackageID, CoreElementLogic.FindOrCreatePackage(model.Repository, 1, "Function Viewpoint", "Functions", CrawlStrategy.CurrentPackage).PackageID);
@@ -77,7 +83,7 @@ namespace Toolbox.Tests
         }
 
         [Fact]
-        public void MatrixTypeIsReadFromTrxTypesAndADiagramsMatrixIsFoundAndRemoved()
+        public void MatrixTypeIsReadFromTrxTypesAndADiagramsMatrixIsFoundRemovedAndCreated()
         {
             using (var model = new TestModel())
             {
@@ -97,6 +103,13 @@ namespace Toolbox.Tests
                 MatrixLogic.RemoveExistingMatrixFromDiagram(model.Repository, diagram.DiagramID, diagram.DiagramGUID);
                 Assert.Equal("", MatrixLogic.CheckForExistingMatrix(model.Repository, diagram.DiagramGUID));
                 Assert.Equal("MatrixActive=0;SwimlanesActive=0;", model.Repository.GetDiagramByID(diagram.DiagramID).StyleEx);
+
+                model.Repository.Execute("UPDATE t_trxtypes SET Notes = 'The driver''s view' WHERE Description = 'Business Layer'");
+                MatrixLogic.CreateMatrixInDiagram(model.Repository, diagram, "TORDEVIA Layers");
+                var items = XDocument.Parse(model.Repository.SQLQuery($"SELECT Description FROM t_xref WHERE Client = '{diagram.DiagramGUID}' ORDER BY Partition")).Descendants("Description").ToList();
+                Assert.Equal(5, items.Count);
+                Assert.Equal("The driver's view", items[0].Value);
+                Assert.Equal("MatrixActive=1;SwimlanesActive=0;", model.Repository.GetDiagramByID(diagram.DiagramID).StyleEx);
             }
         }
 

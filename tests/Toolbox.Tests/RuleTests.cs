@@ -108,6 +108,19 @@ namespace Toolbox.Tests
         }
 
         [Fact]
+        public void DiagramProxyWritesANewGuidToTheDiagramItStandsFor()
+        {
+            using (var model = new TestModel())
+            {
+                var diagram = model.AddDiagram(model.AddPackage("P"), "D");
+                var proxy = new DiagramProxy(model.Repository, diagram.DiagramID, diagram.PackageID, 0, diagram.DiagramGUID, "D", "Logical");
+                proxy.DiagramGUID = "{NEW}";
+                proxy.Update();
+                Assert.Equal("{NEW}", model.Repository.GetDiagramByID(diagram.DiagramID).DiagramGUID);
+            }
+        }
+
+        [Fact]
         public void SettingsFallBackToTheirDefaultForAMissingKeyOrAMissingConfigFile()
         {
             using (var model = new TestModel())

@@ -61,10 +61,9 @@ namespace Toolbox.Core.Logic
             // Loop up to the RAMI package
             Package modelPackage = null;
             
-            // No guard for reaching the root: the loop relies on a package named "RAMI 4.0" being
-            // an ancestor, and stops one step below it, returning the child of that package on the
-            // path.
-            while (true)
+            // Stops one step below a package named "RAMI 4.0", returning the child of that package
+            // on the path; without such an ancestor it stops at the root package.
+            while (package.ParentID != 0)
             {
                 modelPackage = repository.GetPackageByID(package.ParentID);
                 // Compared against the parent, not the current package, so the package returned is
@@ -362,9 +361,9 @@ namespace Toolbox.Core.Logic
             Package curPackage = null;
             if (isRAMI)
             {
-                // curPackage may be null when no view or level is found. The RAMI tree strategy
-                // then dereferences it, while CurrentPackage falls back to an unfiltered search,
-                // because a null package means no filter.
+                // curPackage may be null when no view or level is found. The model and RAMI tree
+                // strategies then find nothing, while CurrentPackage falls back to an unfiltered
+                // search, because a null package means no filter.
                 curPackage = FindViewInLevelRAMI(repository, srcLevel, srcViewpoint);
             }
             else
@@ -379,10 +378,10 @@ namespace Toolbox.Core.Logic
                     elementsFound.AddRange(CoreElementLogic.ExtractElementsByType(repository, type, stereotype, curPackage, invalidateCache: true));
                     break;
                 case CrawlStrategy.CurrentModel:
-                    elementsFound.AddRange(CoreElementLogic.ExtractElementsByType(repository, type, stereotype, CoreElementLogic.GetModel(repository, curPackage), invalidateCache: true));
+                    if (curPackage != null) elementsFound.AddRange(CoreElementLogic.ExtractElementsByType(repository, type, stereotype, CoreElementLogic.GetModel(repository, curPackage), invalidateCache: true));
                     break;
                 case CrawlStrategy.CurrentRAMITreeStructure:
-                    elementsFound.AddRange(CoreElementLogic.ExtractElementsByType(repository, type, stereotype, CoreElementLogic.GetRAMITreeStructure(repository, curPackage), invalidateCache: true));
+                    if (curPackage != null) elementsFound.AddRange(CoreElementLogic.ExtractElementsByType(repository, type, stereotype, CoreElementLogic.GetRAMITreeStructure(repository, curPackage), invalidateCache: true));
                     break;
                 case CrawlStrategy.Repository:
                     elementsFound.AddRange(CoreElementLogic.ExtractElementsByType(repository, type, stereotype, invalidateCache: true));
@@ -552,10 +551,10 @@ namespace Toolbox.Core.Logic
             // the elements it collects.
             int currLevel = (currCrawlStrategy == CrawlStrategy.CurrentToNextLevel) ? level+1 :level;
             Package viewPackage = FindViewInLevel(repository, currLevel, viewpoint);
-            if (!string.IsNullOrEmpty(model))
+            // viewPackage is null when no root model has the level; null is then returned.
+            if (!string.IsNullOrEmpty(model) && viewPackage != null)
             {
                 Package currPackage = null;
-                // viewPackage is null when no root model has the level, and this loop then throws.
                 foreach (Package package in viewPackage.Packages)
                 {
                     if (package.Name == model)
@@ -591,7 +590,7 @@ namespace Toolbox.Core.Logic
         public static IDualDiagram FindOrCreateDiagram(IDualPackage currPackage, string diagType, string diagStyleEx)
         {
             IDualDiagram currDiagram = null;
-            if (!string.IsNullOrEmpty(diagType))
+            if (!string.IsNullOrEmpty(diagType) && currPackage != null)
             {
                 foreach (Diagram diagram in currPackage.Diagrams)
                 {

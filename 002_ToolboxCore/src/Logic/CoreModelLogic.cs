@@ -193,10 +193,9 @@ namespace Toolbox.Core.Logic
                     string mdgTechnologyName = GetMdgTechnologyNameFromXml(absolutePath, toolboxInfo.Logger);
                     if (!string.IsNullOrEmpty(mdgTechnologyName))
                     {
-                        // Deletion and import use the configured name, while the log reports the
-                        // name read from the file, so the two should agree for the replace logic
-                        // to find an existing copy.
-                        if (ImportMdgTechnology(repository, absolutePath, name, toolboxInfo.Logger))
+                        // Deletion and import use the name read from the file, so an existing copy
+                        // is found whatever the setting calls it.
+                        if (ImportMdgTechnology(repository, absolutePath, mdgTechnologyName, toolboxInfo.Logger))
                         {
                             toolboxInfo.Logger.Info("MDG Technology: " + mdgTechnologyName + " imported successfully", true);
                         }

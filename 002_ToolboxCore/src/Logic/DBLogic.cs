@@ -61,8 +61,8 @@ namespace Toolbox.Core.Logic
             }
             catch
             {
-                // Falls back to *, the default wildcard.
-                SqlLikeOperator = SqlLikeOperatorStar;
+                // Without usystables the database is not Jet, so % is used.
+                SqlLikeOperator = SqlLikeOperatorPercent;
             }
         }
 

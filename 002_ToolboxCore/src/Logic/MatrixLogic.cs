@@ -90,7 +90,7 @@ namespace Toolbox.Core.Logic
 
             foreach (var item in entryList.EntryList)
             {
-                repository.Execute("INSERT INTO t_xref (XrefID, Name, Type, Visibility, Namespace, Requirement, Constraint, Behavior, Partition, Description, Client, Supplier, Link) VALUES("+item+",'"+ DBLogic.EscapeSqlLiteral(SQLline) + "', '', '');");
+                repository.Execute("INSERT INTO t_xref (XrefID, Name, Type, Visibility, Namespace, Requirement, [Constraint], Behavior, Partition, Description, Client, Supplier, Link) VALUES("+item+",'"+ DBLogic.EscapeSqlLiteral(SQLline) + "', '', '');");
             }
 
             {

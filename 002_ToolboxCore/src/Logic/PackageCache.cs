@@ -69,7 +69,7 @@ namespace Toolbox.Core.Logic
                 var child = new Node { Id = childId, Name = name, ParentNode = ParentNode };
                 if (parentId == 0)
                 {
-                    Add(child);
+                    if (this.All(n => n.Id != childId)) Add(child);
                     return true;
                 }
                 var parent = FindNode(parentId);
@@ -129,8 +129,7 @@ namespace Toolbox.Core.Logic
             {
                 count++;
                 redo = false;
-                // Each pass walks every row again; top-level rows (parent 0) are appended again on
-                // each pass because Add at the root does not check for duplicates.
+                // Each pass walks every row again; rows already in the tree are skipped.
                 foreach (var f in packages)
                 {
                     int idValue, parentIdValue;

@@ -75,15 +75,15 @@ namespace Toolbox.Core.Logic
     {
       try
       {
-        // The stream is closed only on success. If LoadXml throws, the handle stays open until it
-        // is collected.
-        var fStream = File.OpenRead(configPath);
-        var sRead = new StreamReader(fStream);
-        var xConfig = new XmlDocument();
-        xConfig.LoadXml(sRead.ReadToEnd());
-        fStream.Close();
+        // The stream is closed also when LoadXml throws.
+        using (var fStream = File.OpenRead(configPath))
+        {
+          var sRead = new StreamReader(fStream);
+          var xConfig = new XmlDocument();
+          xConfig.LoadXml(sRead.ReadToEnd());
 
-        return xConfig;
+          return xConfig;
+        }
       }
       catch (Exception ex)
       {
@@ -236,8 +236,8 @@ namespace Toolbox.Core.Logic
       var itemIndex = 0;
       foreach (XmlNode itemNode in regionNode.ChildNodes)
       {
-        // A child node with no attributes collection, such as a text or comment node, gives null
-        // here and throws on the call below.
+        // A child node that is no element, such as a comment, is no item.
+        if (itemNode.NodeType != XmlNodeType.Element) continue;
         var regionNameNode = regionNode.Attributes.GetNamedItem("name");
         var itemNameNode = itemNode.Attributes.GetNamedItem("name");
         // This stays true unless a model entry "regionName,itemName" matches both names. For

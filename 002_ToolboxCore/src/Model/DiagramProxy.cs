@@ -314,8 +314,9 @@ namespace Toolbox.Core.Model
             get => _guid;
             set
             {
-                _guid = value;
+                // The diagram is fetched by its old GUID before the field changes.
                 Diagram.DiagramGUID = value;
+                _guid = value;
             }
         }
         public string Swimlanes

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using Toolbox.Core.Logic;
 
 namespace Toolbox.Core.Model
 {
@@ -26,9 +27,9 @@ namespace Toolbox.Core.Model
             // The "B" format wraps the guid in braces, for example
             // {xxxxxxxx-xxxx-xxxx-xxxx-xxxxxxxxxxxx}.
             string id = Guid.NewGuid().ToString("B");
-            // The name, type and description are put inside quotes without escaping, so a value
-            // that contains a single quote ends the literal early.
-            EntryList.Add($"'{id}', '{name}', '{type}', 'Public', '', '', '', '', {partition}, '{description}'");
+            // Single quotes in the name, type and description are doubled to stay inside their
+            // literals.
+            EntryList.Add($"'{id}', '{DBLogic.EscapeSqlLiteral(name)}', '{DBLogic.EscapeSqlLiteral(type)}', 'Public', '', '', '', '', {partition}, '{DBLogic.EscapeSqlLiteral(description)}'");
         }
     }
 }

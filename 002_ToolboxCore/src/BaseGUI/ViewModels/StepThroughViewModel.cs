@@ -87,7 +87,7 @@ namespace Toolbox.Core.BaseGUI.ViewModels {
 					}
 
 					
-					SetProperty(ref _showExplanationChapter, command);
+					SetProperty(ref _showExplanationChapter, command, nameof(ShowExplanationChapter));
 
 
 				}
