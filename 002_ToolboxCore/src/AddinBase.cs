@@ -356,9 +356,9 @@ namespace Toolbox.Core
                 // config.
                 if (dockableHost.Dockable == null)
                 {
-                    int EaLibenVersion = App.Repository.LibraryVersion; 
-                    this.Toolbox.Logger.Info( $">>> {this.Toolbox.Info.GetCurrentMethod()}: Checking EA-Version for Dockable Window compatibility: {EaLibenVersion} (should be >={MinEaVersionForDockable})", true);
-                    if (EaLibenVersion < MinEaVersionForDockable)
+                    int eaLibraryVersion = App.Repository.LibraryVersion; 
+                    this.Toolbox.Logger.Info( $">>> {this.Toolbox.Info.GetCurrentMethod()}: Checking EA-Version for Dockable Window compatibility: {eaLibraryVersion} (should be >={MinEaVersionForDockable})", true);
+                    if (eaLibraryVersion < MinEaVersionForDockable)
                     {
                         // -> dockable won't work as expected - we leave this early
                         return false;

@@ -81,7 +81,7 @@ namespace Toolbox.Tests
                 Assert.True(model.Repository.ImportTechnology(technology));
                 Assert.True(CoreModelLogic.EnableMdgTechnology(model.Repository, "TORDEVIA Toolbox"));
                 Assert.True(model.Repository.IsTechnologyEnabled("TORDEVIA Toolbox"));
-                Assert.True(CoreModelLogic.DeleteleMdgTechnology(model.Repository, "TORDEVIA Toolbox"));
+                Assert.True(CoreModelLogic.DeleteMdgTechnology(model.Repository, "TORDEVIA Toolbox"));
                 Assert.False(model.Repository.IsTechnologyLoaded("TORDEVIA Toolbox"));
             }
         }

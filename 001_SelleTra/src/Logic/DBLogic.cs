@@ -96,17 +96,17 @@ namespace SelleTra.Logic
 
                 // Columns start 160 to the right and rows 100 down; each partition size is added
                 // until the centre falls before the running edge.
-                int tmp = 100, tmp_ff = 160;
+                int ver_edge = 100, hor_edge = 160;
 
                 string hor_res = "", ver_res = "";
 
-                if (right_mid >= tmp_ff)
+                if (right_mid >= hor_edge)
                 {
                     foreach (KeyValuePair<string, int> x in hor_lst)
                     {
-                        tmp_ff += x.Value;
+                        hor_edge += x.Value;
 
-                        if (right_mid < tmp_ff)
+                        if (right_mid < hor_edge)
                         {
                             hor_res = x.Key;
                             break;
@@ -114,13 +114,13 @@ namespace SelleTra.Logic
                     }
                 }
 
-                if (bottom_mid >= tmp)
+                if (bottom_mid >= ver_edge)
                 {
                     foreach (KeyValuePair<string, int> x in ver_lst)
                     {
-                        tmp += x.Value;
+                        ver_edge += x.Value;
 
-                        if (bottom_mid < tmp)
+                        if (bottom_mid < ver_edge)
                         {
                             ver_res = x.Key;
                             break;

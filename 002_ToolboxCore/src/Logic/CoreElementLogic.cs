@@ -461,16 +461,16 @@ namespace Toolbox.Core.Logic
         {
             if (srcElem == null || destElem == null || string.IsNullOrEmpty(connectorType)) return false;
             Connector newConn = null;
-            const string targetCurrElemnt = "invert";
+            const string targetCurrElement = "invert";
             // With "invert" the connector is created on the destination element but its supplier
             // is still set to the source, so the client and supplier roles are swapped while the
             // arguments keep their order.
-            if (connectorDirection == targetCurrElemnt) { newConn = destElem.Connectors.AddNew("", connectorType); }
+            if (connectorDirection == targetCurrElement) { newConn = destElem.Connectors.AddNew("", connectorType); }
             else { newConn = srcElem.Connectors.AddNew("", connectorType); }
             newConn.Type = connectorType;
             if (!string.IsNullOrEmpty(connectorStereotype)) newConn.Stereotype = connectorStereotype;
             // Checks to verify if it is a to or from connection
-            if (connectorDirection == targetCurrElemnt)
+            if (connectorDirection == targetCurrElement)
             {
                 newConn.SupplierEnd.IsNavigable = true;
                 // Must be the SourceID used here to get the desired effect. Yes it's confusing
@@ -640,9 +640,9 @@ namespace Toolbox.Core.Logic
             if (exists) return false;
             // Empty name and type create a plain object; it is bound to the element by setting
             // ElementID before Update.
-            DiagramObject diramObj = (DiagramObject)currDiagram.DiagramObjects.AddNew("", "");
-            diramObj.ElementID = element.ElementID;
-            diramObj.Update();
+            DiagramObject diagramObj = (DiagramObject)currDiagram.DiagramObjects.AddNew("", "");
+            diagramObj.ElementID = element.ElementID;
+            diagramObj.Update();
             return true;
         }
 

@@ -116,7 +116,7 @@ namespace Toolbox.Core.Logic
             return false;
         }
 
-        public static bool DeleteleMdgTechnology(EA.Repository repository, string mdgTechnologyName, Helpers.Logger logger = null)
+        public static bool DeleteMdgTechnology(EA.Repository repository, string mdgTechnologyName, Helpers.Logger logger = null)
         {
             if (repository == null)
             {

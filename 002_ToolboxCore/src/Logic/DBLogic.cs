@@ -147,14 +147,14 @@ namespace Toolbox.Core.Logic
                             var description = EscapeSqlLiteral(row.Element("Description").Value);
                             // Parsed and rewritten with invariant culture so the SQL always uses a
                             // dot as decimal separator, e.g. "1.5".
-                            var numericWeigth = decimal.Parse(row.Element("NumericWeight").Value, NumberStyles.Float, CultureInfo.InvariantCulture)
+                            var numericWeight = decimal.Parse(row.Element("NumericWeight").Value, NumberStyles.Float, CultureInfo.InvariantCulture)
                                 .ToString(CultureInfo.InvariantCulture);
                             var notes = EscapeSqlLiteral(row.Element("Notes").Value);
                             var trx = EscapeSqlLiteral(row.Element("TRX").Value);
                             var trxid = ++maxIdIdx;
                             var style = EscapeSqlLiteral(row.Element("Style").Value);
                             var sqlStmt = $"INSERT INTO t_trxtypes (Description, NumericWeight, Notes, TRX, TRX_ID, Style) " +
-                                          $"VALUES('{description}',{numericWeigth},'{notes}','{trx}',{trxid},'{style}');";
+                                          $"VALUES('{description}',{numericWeight},'{notes}','{trx}',{trxid},'{style}');";
                             logger.Debug(">>> InsertReferenceData - Data: " + sqlStmt + " ", true);
                             repository.Execute(sqlStmt);
                         }

@@ -85,16 +85,16 @@ namespace Toolbox.Core.Logic
                 return;
             var entryList = ExtractMatrixFromRepository(repository, matrixType);
             
-            int xpos = diagram.DiagramID;
-            string SQLline = diagram.DiagramGUID;
+            int diagramID = diagram.DiagramID;
+            string diagramGuid = diagram.DiagramGUID;
 
             foreach (var item in entryList.EntryList)
             {
-                repository.Execute("INSERT INTO t_xref (XrefID, Name, Type, Visibility, Namespace, Requirement, [Constraint], Behavior, Partition, Description, Client, Supplier, Link) VALUES("+item+",'"+ DBLogic.EscapeSqlLiteral(SQLline) + "', '', '');");
+                repository.Execute("INSERT INTO t_xref (XrefID, Name, Type, Visibility, Namespace, Requirement, [Constraint], Behavior, Partition, Description, Client, Supplier, Link) VALUES("+item+",'"+ DBLogic.EscapeSqlLiteral(diagramGuid) + "', '', '');");
             }
 
             {
-                var xDoc = XDocument.Parse(repository.SQLQuery($"Select StyleEx from t_diagram where Diagram_ID = {xpos};"));
+                var xDoc = XDocument.Parse(repository.SQLQuery($"Select StyleEx from t_diagram where Diagram_ID = {diagramID};"));
                 var swimLanes = xDoc.Root.Descendants("Row").Select(row => new
                 {
                     StyleEx = row.Element("StyleEx").Value,
@@ -115,7 +115,7 @@ namespace Toolbox.Core.Logic
                 {
                     newStyle = "MatrixActive=1;SwimlanesActive=0;" + existingStyle;
                 }
-                repository.Execute($"UPDATE t_diagram SET StyleEx='{DBLogic.EscapeSqlLiteral(newStyle)}' WHERE Diagram_ID={xpos};");
+                repository.Execute($"UPDATE t_diagram SET StyleEx='{DBLogic.EscapeSqlLiteral(newStyle)}' WHERE Diagram_ID={diagramID};");
             }
         }
     }

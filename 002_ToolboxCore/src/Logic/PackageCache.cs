@@ -49,11 +49,11 @@ namespace Toolbox.Core.Logic
             /// </summary>
             public Node FindNode(int id, List<Node> list = null)
             {
-                Node tmp;
+                Node found;
                 foreach (var node in list ?? this)
                 {
                     if (node.Id == id) return node;
-                    if ((tmp = FindNode(id, node.ChildNodes)) != null) return tmp;
+                    if ((found = FindNode(id, node.ChildNodes)) != null) return found;
                 }
                 return null;
             }

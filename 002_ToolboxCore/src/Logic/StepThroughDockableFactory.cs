@@ -215,9 +215,9 @@ namespace Toolbox.Core.Logic
         {
           // A value that is not a valid boolean, such as "yes", parses as false and leaves the
           // region unstretched.
-          bool test;
-          bool.TryParse(stretchNode.InnerText, out test);
-          regionItem.Stretch = test;
+          bool stretch;
+          bool.TryParse(stretchNode.InnerText, out stretch);
+          regionItem.Stretch = stretch;
         }
 
         var orientationNode = regionNode.Attributes.GetNamedItem("orientation");
@@ -453,9 +453,9 @@ namespace Toolbox.Core.Logic
         result.ItemType = InteractionItem.ItemTypes.Button;
 
         var typeNode = itemNode.Attributes.GetNamedItem("type");
-        if (typeNode != null && Enum.TryParse(typeNode.InnerText, out InteractionItem.ItemTypes x))
+        if (typeNode != null && Enum.TryParse(typeNode.InnerText, out InteractionItem.ItemTypes itemType))
         {
-          result.ItemType = x;
+          result.ItemType = itemType;
         }
 
         var contentNode = itemNode.Attributes.GetNamedItem("content");

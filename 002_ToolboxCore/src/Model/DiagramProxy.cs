@@ -74,27 +74,27 @@ namespace Toolbox.Core.Model
         /// </summary>
         private void FetchBasicDiagramInfo()
         {
-            string preamble;
-            string value;
+            string idName;
+            string idValue;
             // GUID wins when both are known; the numeric ID goes into the query unquoted.
             if (string.IsNullOrEmpty(_guid))
             {
-                preamble = "Diagram_ID";
-                value = _id.ToString();
+                idName = "Diagram_ID";
+                idValue = _id.ToString();
             }
             else
             {
-                preamble = "ea_guid";
+                idName = "ea_guid";
                 // Doubles single quotes so that the GUID stays a single SQL string literal, e.g.
                 // a'b becomes 'a''b'.
-                value = $"'{_guid.Replace("'", "''")}'";
+                idValue = $"'{_guid.Replace("'", "''")}'";
             }
 
             // SQLQuery returns the result rows as XML, with each row in a Row element.
-            var elementXml = XDocument.Parse(_repository
-                .SQLQuery($"Select * from t_diagram where {preamble} = {value}"));
+            var diagramXml = XDocument.Parse(_repository
+                .SQLQuery($"Select * from t_diagram where {idName} = {idValue}"));
 
-            var results = from row in elementXml.Root.Descendants("Row")
+            var results = from row in diagramXml.Root.Descendants("Row")
                 select new
                 {
                     // Each column must be present in a row, or reading its Value throws.

@@ -39,7 +39,6 @@ namespace SelleTra.Functions.Functionallity
         {
             foreach (DiagramObject diagramObject in curdiagram.DiagramObjects)
             {
-                string oldStyle = diagramObject.Style;
                 diagramObject.SetStyleEx("HideIcon", "1");
                 diagramObject.Update();
             }
