@@ -104,7 +104,7 @@ namespace SelleTra
 
 
         public string GetAddInSetting(string setting, string defaultValue)
-            => ((IToolboxAddin)_core).GetAddInSetting(setting, defaultValue);
+            => _core.GetAddInSetting(setting, defaultValue);
         #endregion
 
 
@@ -116,7 +116,7 @@ namespace SelleTra
         public void EA_OnPostInitialized(Repository repository)
         {
             _core.RegisterStepThroughDockable(this);
-            ((IToolboxAddin)_core).EA_OnPostInitialized(repository);
+            _core.EA_OnPostInitialized(repository);
         }
 
         /// <summary>
@@ -200,33 +200,33 @@ namespace SelleTra
         }
 
         public string EA_Connect(Repository repository)
-            => ((IToolboxAddin)_core).EA_Connect(repository);
+            => _core.EA_Connect(repository);
 
         public object EA_OnInitializeTechnologies(Repository repository)
-            => ((IToolboxAddin)_core).EA_OnInitializeTechnologies(repository);
+            => _core.EA_OnInitializeTechnologies(repository);
 
         public void EA_FileOpen(Repository repository)
-            => ((IToolboxAddin)_core).EA_FileOpen(repository);
+            => _core.EA_FileOpen(repository);
 
         public void EA_FileNew(Repository repository)
-            => ((IToolboxAddin)_core).EA_FileNew(repository);
+            => _core.EA_FileNew(repository);
 
         public void EA_FileClose(Repository repository)
-            => ((IToolboxAddin)_core).EA_FileClose(repository);
+            => _core.EA_FileClose(repository);
 
         public void EA_OnPostOpenDiagram(Repository repository, int diagramId)
-            => ((IToolboxAddin)_core).EA_OnPostOpenDiagram(repository, diagramId);
+            => _core.EA_OnPostOpenDiagram(repository, diagramId);
 
         public void EA_OnPostCloseDiagram(Repository repository, int diagramId)
-            => ((IToolboxAddin)_core).EA_OnPostCloseDiagram(repository, diagramId);
+            => _core.EA_OnPostCloseDiagram(repository, diagramId);
 
         public bool EA_OnPostNewDiagram(Repository repository, EventProperties info)
-            => ((IToolboxAddin)_core).EA_OnPostNewDiagram(repository, info);
+            => _core.EA_OnPostNewDiagram(repository, info);
 
         public void EA_OnTabChanged(Repository repository, string tabName, int diagramId)
-            => ((IToolboxAddin)_core).EA_OnTabChanged(repository, tabName, diagramId);
+            => _core.EA_OnTabChanged(repository, tabName, diagramId);
 
-        public void EA_Disconnect() => ((IToolboxAddin)_core).EA_Disconnect();
+        public void EA_Disconnect() => _core.EA_Disconnect();
         #endregion
 
         /// <summary>

@@ -56,7 +56,7 @@ namespace Toolbox.Core.Helpers
       // The view model is a MarshalByRefObject, so the caller receives a proxy to the instance in
       // the other domain.
       viewModel = (TV)domain.GetData(ViewModelSlot);
-      return (FrameworkElement)FrameworkElementAdapters.ContractToViewAdapter((INativeHandleContract)domain.GetData(ControlSlot));
+      return FrameworkElementAdapters.ContractToViewAdapter((INativeHandleContract)domain.GetData(ControlSlot));
     }
 
     #endregion

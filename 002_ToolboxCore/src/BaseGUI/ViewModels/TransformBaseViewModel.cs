@@ -84,7 +84,7 @@ namespace Toolbox.Core.BaseGUI.ViewModels {
 		/// Fire-and-forget: Task catches and logs its own exceptions, so nothing surfaces here.
 		/// </summary>
 		private async void InitializeLists() {
-			await _dispatcher.BeginInvoke((Action) Task);
+			await _dispatcher.BeginInvoke(Task);
 		}
 		#endregion
 
