@@ -146,8 +146,7 @@ namespace SelleTra.Logic
         /// </summary>
         private bool CheckMinStability(StabilityTypes minStability = StabilityTypes.Stable)
         {
-            var stability = Toolbox.Stability;
-            return minStability >= stability && IsVisible;
+            return minStability >= Toolbox.Stability && IsVisible;
         }
         private bool IsAlpha() { return CheckMinStability(StabilityTypes.Alpha); }
         private bool IsBeta() { return CheckMinStability(StabilityTypes.Beta); }

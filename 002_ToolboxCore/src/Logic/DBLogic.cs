@@ -12,7 +12,7 @@ namespace Toolbox.Core.Logic
     {
         private const string SqlLikeOperatorStar = "*";
         private const string SqlLikeOperatorPercent = "%";
-        public static string SqlLikeOperator { get; set; } = "*";
+        public static string SqlLikeOperator { get; set; } = SqlLikeOperatorStar;
 
         public static string AssemblyDirectory
         {

@@ -48,13 +48,13 @@ namespace SelleTra.Functions.HideRelationships
             // nothing and only shows a message.
             switch (currentDiagram.MetaType)
             {
-                case "TORDEVIA Toolbox::TORDEVIA Information Layer":
+                case TORDEVIADiagramStereotypes.DiagInformationLayer:
                     HideInformationForeignRelationships();
                     break;
-                case "TORDEVIA Toolbox::TORDEVIA Communication Layer":
+                case TORDEVIADiagramStereotypes.DiagCommunicationLayer:
                     HideCommunicationForeignRelationships();
                     break;
-                case "TORDEVIA Toolbox::TORDEVIA Component Layer":
+                case TORDEVIADiagramStereotypes.DiagComponentLayer:
                     HideComponentForeignRelationships();
                     break;
                 default:
@@ -114,7 +114,7 @@ namespace SelleTra.Functions.HideRelationships
         /// <param name="diagramID">ID aktualnego Diagramu</param>
         private void HideDiagramForeignRelationships (List<string> connectorStereotypesToRemove, int diagramID)
         { 
-            string toolboxPrefix = "TORDEVIA Toolbox::";
+            string toolboxPrefix = TORDEVIADiagramStereotypes.SelleTra;
 
             //Usuwam ze stereotypów konektorów prefix związany z TORDEVIA Toolbox
             for(int i=0; i<connectorStereotypesToRemove.Count; i++)
