@@ -487,7 +487,7 @@ namespace Toolbox.Core.Logic
                 newConn.SupplierEnd.Aggregation = 2;
                 newConn.ClientEnd.Aggregation = 0;
    
-                IDualElement partProperty = (IDualElement)srcElem.EmbeddedElements.AddNew("part", "Property");
+                IDualElement partProperty = srcElem.EmbeddedElements.AddNew("part", "Property");
                 partProperty.PropertyType = destElem.ElementID;
                 partProperty.Update();
                 partProperty.Refresh();
@@ -640,7 +640,7 @@ namespace Toolbox.Core.Logic
             if (exists) return false;
             // Empty name and type create a plain object; it is bound to the element by setting
             // ElementID before Update.
-            DiagramObject diagramObj = (DiagramObject)currDiagram.DiagramObjects.AddNew("", "");
+            DiagramObject diagramObj = currDiagram.DiagramObjects.AddNew("", "");
             diagramObj.ElementID = element.ElementID;
             diagramObj.Update();
             return true;
@@ -675,7 +675,7 @@ namespace Toolbox.Core.Logic
         public static IDualElement CreateElementInPackage(IDualPackage currPackage, string name, string type, string stereotype = "")
         {
             if (currPackage == null) return null;
-            Element elem = (Element)currPackage.Elements.AddNew(name, type);
+            Element elem = currPackage.Elements.AddNew(name, type);
             if (!string.IsNullOrEmpty(stereotype)) elem.StereotypeEx = stereotype;
             elem.Update();
             currPackage.Elements.Refresh();
